@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 原生消息
+/// </summary>
+public class NativeMessage : MonoBehaviour 
+{
+
+}
