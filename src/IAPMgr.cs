@@ -69,6 +69,11 @@ public class IAPMgr : MonoBehaviour
 
     void InitOrder()
     {
+        // Orders left from an earlier run are checked again.
+        if (File.Exists(_filePath))
+        {
+            ReadOrder();
+        }
     }
 
     void ReadOrder()
@@ -114,6 +119,13 @@ public class IAPMgr : MonoBehaviour
 
     public void Pay(string productId)
     {
+        if (_isPaying)
+        {
+            return;
+        }
+        _isPaying = true;
+        // The store answers through OnIAPResult on this GameObject.
+        IAPStore.Buy(productId, gameObject.name);
     }
 
     void OnIAPResult(string result)
@@ -172,7 +184,10 @@ public class IAPMgr : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        if (_canCheck && _order != null && _order.orderList.Count > 0)
+        {
+            RequestCheckReceipt(_order.orderList[0]);
+        }
     }
 
 

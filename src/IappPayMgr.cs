@@ -35,10 +35,13 @@ public class IappPayMgr : MonoBehaviour
 
     private void OpenQayView(string url)
     {
+        // The page answers through OnIappQay on this GameObject.
+        PayWebView.Open(url, gameObject.name);
     }
 
     private void CloseQayView()
     {
+        PayWebView.Close();
     }
 
     private void SendPayEvent(QayState state)

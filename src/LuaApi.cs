@@ -380,7 +380,17 @@ public class LuaApi {
     /// </summary>
     public static Vector2 GetGpsPoint()
     {
-        return Vector2.zero;
+        // x is the longitude, y the latitude; zero until the location service runs.
+        if (Input.location.status == LocationServiceStatus.Stopped)
+        {
+            Input.location.Start();
+        }
+        if (Input.location.status != LocationServiceStatus.Running)
+        {
+            return Vector2.zero;
+        }
+        LocationInfo info = Input.location.lastData;
+        return new Vector2(info.longitude, info.latitude);
     }
 
     /// <summary>
@@ -391,7 +401,14 @@ public class LuaApi {
     /// <returns></returns>
     public static float GetGpsDistance(Vector2 curGps, Vector2 targetGps)
     {
-        return 0;
+        // Haversine on a sphere of the earth's mean radius (6371 km); x longitude, y latitude, in degrees.
+        double rad = Math.PI / 180;
+        double lat1 = curGps.y * rad;
+        double lat2 = targetGps.y * rad;
+        double sinLat = Math.Sin((lat2 - lat1) / 2);
+        double sinLon = Math.Sin((targetGps.x - curGps.x) * rad / 2);
+        double h = sinLat * sinLat + Math.Cos(lat1) * Math.Cos(lat2) * sinLon * sinLon;
+        return (float)(2 * 6371000 * Math.Asin(Math.Sqrt(h)));
     }
 
 

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// 原生Api
 /// </summary>
@@ -8,7 +10,7 @@ public class NativeApi
 	/// </summary>
 	public static void OpenBaiduMap(string key)
 	{
-
+		CallActivity("openBaiduMap", key);
     }
 
 	/// <summary>
@@ -16,7 +18,7 @@ public class NativeApi
 	/// </summary>
 	public static void CloseBaiduMap()
 	{
-
+		CallActivity("closeBaiduMap");
 	}
 
     /// <summary>
@@ -28,6 +30,17 @@ public class NativeApi
     /// <param name="pointId">大头针ID</param>
     public static void AddMapAnnotation(float latiude, float longitude, string pointName, string roleName, int power, int pointId)
     {
+        CallActivity("addMapAnnotation", latiude, longitude, pointName, roleName, power, pointId);
+    }
 
+    // The map lives in the Android activity; nothing happens on other platforms.
+    static void CallActivity(string method, params object[] args)
+    {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            jo.Call(method, args);
+        }
     }
 }

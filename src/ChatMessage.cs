@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Chat message item (the type only; nothing uses its members).
+/// </summary>
+public class ChatMessage : MonoBehaviour
+{
+}

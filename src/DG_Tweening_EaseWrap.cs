@@ -1,0 +1,61 @@
+using System;
+using LuaInterface;
+
+public class DG_Tweening_EaseWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginEnum(typeof(DG.Tweening.Ease));
+		L.RegVar("Unset", get_Unset, null);
+		L.RegVar("Linear", get_Linear, null);
+		L.RegVar("InQuad", get_InQuad, null);
+		L.RegVar("OutQuad", get_OutQuad, null);
+		L.RegVar("InOutQuad", get_InOutQuad, null);
+		L.RegFunction("IntToEnum", IntToEnum);
+		L.EndEnum();
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_Unset(IntPtr L)
+	{
+		ToLua.Push(L, DG.Tweening.Ease.Unset);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_Linear(IntPtr L)
+	{
+		ToLua.Push(L, DG.Tweening.Ease.Linear);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_InQuad(IntPtr L)
+	{
+		ToLua.Push(L, DG.Tweening.Ease.InQuad);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_OutQuad(IntPtr L)
+	{
+		ToLua.Push(L, DG.Tweening.Ease.OutQuad);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_InOutQuad(IntPtr L)
+	{
+		ToLua.Push(L, DG.Tweening.Ease.InOutQuad);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int IntToEnum(IntPtr L)
+	{
+		int arg0 = (int)LuaDLL.lua_tonumber(L, 1);
+		DG.Tweening.Ease o = (DG.Tweening.Ease)arg0;
+		ToLua.Push(L, o);
+		return 1;
+	}
+}

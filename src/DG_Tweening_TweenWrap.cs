@@ -1,0 +1,12 @@
+using System;
+using LuaInterface;
+
+public class DG_Tweening_TweenWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(DG.Tweening.Tween), typeof(object));
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.EndClass();
+	}
+}

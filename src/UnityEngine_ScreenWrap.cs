@@ -1,0 +1,11 @@
+using System;
+using LuaInterface;
+
+public class UnityEngine_ScreenWrap
+{
+	public static void Register(LuaState L)
+	{
+		L.BeginStaticLibs("Screen");
+		L.EndStaticLibs();
+	}
+}
