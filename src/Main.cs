@@ -43,8 +43,8 @@ public class Main : MonoBehaviour
             RSingleton<LuaStart>.Instance.LoginLogic();
             yield break;
         }
-        StartLogin();
         yield return StartCoroutine(ParseAssetsDomian());
+        StartLogin();
         RSingleton<StatisticalMgr>.Instance.SendStatisticalData(ServerConfig.StatisticalUrl, DM_MainType.ActiveDevice, "0");
     }
 

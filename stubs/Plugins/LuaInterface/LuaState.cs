@@ -113,6 +113,10 @@ return MARK, wrap, newclass, setmetatable({}, { __mode = 'v' }), debug.traceback
             Load(Encoding.UTF8.GetBytes("table.insert(package.loaders, 2, ...)"), "=tolua");
             PushFunction(Loader);
             lua_pcall(L, 1, 0, 0);
+            // print goes to the engine's log, as ToLua's does.
+            Load(Encoding.UTF8.GetBytes("local log = ... print = function(...) local t = {} for i = 1, select('#', ...) do t[i] = tostring((select(i, ...))) end log(table.concat(t, '\\t')) end"), "=tolua");
+            PushFunction(l => { UnityEngine.Debug.Log(ToLua.CheckString(l, 1)); return 0; });
+            lua_pcall(L, 1, 0, 0);
         }
 
         static int Loader(IntPtr L)

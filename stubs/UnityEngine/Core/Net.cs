@@ -77,7 +77,10 @@ namespace UnityEngine
                     else { body = File.ReadAllBytes(u.LocalPath); length = got = body.Length; }
                     return;
                 }
-                req = (HttpWebRequest)WebRequest.Create(Rewrite(u));
+                var to = Rewrite(u);
+                // This machine reaches loopback only: any other address fails as an unreachable host.
+                if (!to.IsLoopback) { err = "Cannot connect to destination host " + to.Host; return; }
+                req = (HttpWebRequest)WebRequest.Create(to);
                 if (head != null) foreach (var h in head) if (h.Key == "Content-Type") req.ContentType = h.Value; else req.Headers[h.Key] = h.Value;
                 if (post != null)
                 {
