@@ -9,13 +9,11 @@ using Xunit;
 /// <summary>Timers, sound and the Lua bridge, driven from Lua through the wraps on the engine's frames.</summary>
 public class BridgeTests : GameTest
 {
-    readonly bool bundleMode = LuaConfig.LuaBundleMode;
     readonly byte[] key = LuaConfig.SecretKey;
     readonly List<string> errors = new List<string>();
 
     public BridgeTests()
     {
-        LuaConfig.LuaBundleMode = false;
         LuaConfig.SecretKey = Encoding.ASCII.GetBytes("bridge-tests-xor-key-0123456789a");
         Application.logMessageReceived += OnError;
     }
@@ -28,7 +26,6 @@ public class BridgeTests : GameTest
     public override void Dispose()
     {
         Application.logMessageReceived -= OnError;
-        LuaConfig.LuaBundleMode = bundleMode;
         LuaConfig.SecretKey = key;
         base.Dispose();
     }

@@ -28,6 +28,7 @@ public abstract class GameTest : IDisposable
         Application.persistentDataPath = DataDir;
         Application.isEditor = true;
         Application.platform = RuntimePlatform.LinuxEditor;
+        LuaConfig.LuaBundleMode = false;
         Application.logMessageReceived += OnLog;
     }
 
