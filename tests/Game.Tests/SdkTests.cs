@@ -15,7 +15,6 @@ public class SdkTests : GameTest
 {
     readonly List<int> loads = new List<int>();
     readonly string bundle = Application.bundleIdentifier;
-    readonly bool bundleMode = LuaConfig.LuaBundleMode;
     static GameObject Kept => RCoroutine.Temporary;
 
     public SdkTests()
@@ -30,14 +29,12 @@ public class SdkTests : GameTest
         SDKConfig.UserJsonInfo = null;
         SDKConfig.sdkType = (int)SDKType.Official;
         Host.LoadScene = loads.Add;
-        LuaConfig.LuaBundleMode = false; // Lua from Assets/Lua, as Main sets it in the editor
     }
 
     public override void Dispose()
     {
         Host.LoadScene = null;
         Application.bundleIdentifier = bundle;
-        LuaConfig.LuaBundleMode = bundleMode;
         SDKConfig.sdkType = (int)SDKType.Official;
         base.Dispose();
     }
