@@ -173,16 +173,15 @@ namespace UnityEngine
         public Vector4 border { get; private set; }
         public bool packed => false;
         public Bounds bounds => new Bounds(new Vector3((rect.width / 2 - pivot.x) / pixelsPerUnit, (rect.height / 2 - pivot.y) / pixelsPerUnit), new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
-        public Vector2[] vertices { get { var b = bounds; return new[] { new Vector2(b.min.x, b.min.y), new Vector2(b.min.x, b.max.y), new Vector2(b.max.x, b.max.y), new Vector2(b.max.x, b.min.y) }; } }
-        public ushort[] triangles => new ushort[] { 0, 1, 2, 2, 3, 0 };
-        public Vector2[] uv
-        {
-            get
-            {
-                float w = texture.width, h = texture.height;
-                return new[] { new Vector2(rect.xMin / w, rect.yMin / h), new Vector2(rect.xMin / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMin / h) };
-            }
-        }
+        // The mesh: the rect's quad, or the outline OverrideGeometry gave (pixels from the rect's bottom-left).
+        Vector2[] outline = { Vector2.zero, new Vector2(0, 1), Vector2.one, new Vector2(1, 0) };
+        ushort[] tris = { 0, 1, 2, 2, 3, 0 };
+        bool overridden;
+        Vector2 Pixel(Vector2 o) => overridden ? o : Vector2.Scale(o, rect.size);
+        public Vector2[] vertices => Array.ConvertAll(outline, o => (Pixel(o) - pivot) / pixelsPerUnit);
+        public ushort[] triangles => (ushort[])tris.Clone();
+        public Vector2[] uv => Array.ConvertAll(outline, o => { var p = Pixel(o) + rect.position; return new Vector2(p.x / texture.width, p.y / texture.height); });
+        public void OverrideGeometry(Vector2[] vertices, ushort[] triangles) { outline = (Vector2[])vertices.Clone(); tris = (ushort[])triangles.Clone(); overridden = true; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100, uint extrude = 0, SpriteMeshType meshType = SpriteMeshType.Tight, Vector4 border = default(Vector4)) =>
             new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit, border = border, name = texture?.name };
     }
@@ -201,6 +200,14 @@ namespace UnityEngine
     {
         public delegate void FontTextureRebuildCallback();
         public static event Action<Font> textureRebuilt;
+        readonly HashSet<char> glyphs = new HashSet<char>();
+        // Characters not yet in the glyph texture rebuild it.
+        public void RequestCharactersInTexture(string characters, int size = 0)
+        {
+            bool added = false;
+            foreach (var c in characters) added |= glyphs.Add(c);
+            if (added) textureRebuilt?.Invoke(this);
+        }
         public Font() { }
         public Font(string name) { this.name = name; }
         public int fontSize { get; set; } = 14;
