@@ -55,7 +55,7 @@ public class ButtonEffect : MonoBehaviour {
     {
 		// Repeated down events do not restart the press-in tween.
 		if (!m_isDown) {
-			mTweenScale.Play (false);
+			mTweenScale.Play (true);
 		}
 		m_isDown = true;
 		m_isEnter = true;
@@ -65,7 +65,7 @@ public class ButtonEffect : MonoBehaviour {
     {
 		// Moving back in while the press is still held plays the press-in scale again.
 		if (m_isDown && !m_isEnter) {
-			mTweenScale.Play (false);
+			mTweenScale.Play (true);
 		}
 		m_isEnter = true;
 	}
@@ -73,7 +73,7 @@ public class ButtonEffect : MonoBehaviour {
 	public void OnExit(GameObject go)
     {
 		if (m_isDown && m_isEnter) {
-			mTweenScale.Play (true);
+			mTweenScale.Play (false);
 		}
 		m_isEnter = false;
 	}
@@ -83,7 +83,7 @@ public class ButtonEffect : MonoBehaviour {
 		// Plays in reverse only if the pointer is still inside, because OnExit has already
 		// reversed it otherwise.
 		if (m_isDown && m_isEnter) {
-			mTweenScale.Play (true);
+			mTweenScale.Play (false);
 		}
 		m_isDown = false;
 		m_isEnter = false;
