@@ -86,6 +86,7 @@ public class AssetsLoader
                 }
                 else if (IsLoading(depName))
                 {
+                    AddToLoadingDict(depName);
                     yield return RCoroutine.Instance.StartCoroutine(WaitLoading(depName));
                 }
                 else
@@ -101,6 +102,8 @@ public class AssetsLoader
         }
         else if (IsLoading(abName))
         {
+            // A waiter is one more user: the loader takes the count when the bundle is in.
+            AddToLoadingDict(abName);
             yield return RCoroutine.Instance.StartCoroutine(WaitLoading(abName));
         }
         else

@@ -359,9 +359,12 @@ public class ResourcesMgr : MonoBehaviour
             UnloadAssetBundleInternal(dependency, isThorough);
         }
 
-        // The dependency list is dropped even if some dependencies stayed loaded, so a second
-        // unload of the same name releases no dependencies.
-        _assetDependenciesDict.Remove(abName);
+        // The list is kept while the bundle has users left, so each of their unloads releases the
+        // dependencies once.
+        if (GetAssetBundleInfo(abName) == null)
+        {
+            _assetDependenciesDict.Remove(abName);
+        }
     }
 
 
