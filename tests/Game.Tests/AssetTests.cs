@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using RFramework;
@@ -26,6 +28,13 @@ public class AssetTests : GameTest
         LuaConfig.SecretKey = Key;
         RDebug.Enable = true;
         DomainConfig.Assets_Server_IP = "assets-cdn.example";
+        ClearLoads();
+    }
+
+    /// <summary>Host.Reset stops loads midway (here or in another class); the loader's static record of them goes too.</summary>
+    static void ClearLoads()
+    {
+        ((IDictionary)typeof(AssetsLoader).GetField("_onLoadAssetsDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 
     public override void Dispose()
@@ -38,6 +47,7 @@ public class AssetTests : GameTest
         MNP.Choice = MNDialogResult.OK_OR_YES;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Host.LoadScene = null;
+        ClearLoads();
         try { Directory.Delete(Web, true); } catch (IOException) { }
     }
 
@@ -193,7 +203,7 @@ public class AssetTests : GameTest
         Start();
         Assert.True(Until(() =>
         {
-            panel = panel ?? GameObject.Find("LoadingPanel(Clone)");
+            if (panel == null && PanelMgr.Instance != null) panel = PanelMgr.Instance.Parent.Find("Alert/LoadingPanel(Clone)")?.gameObject;
             if (panel != null) shown.Add(panel.transform.Find("msg").GetComponent<Text>().text);
             return Logged("lua main start");
         }));
@@ -253,5 +263,6 @@ public class AssetTests : GameTest
         Assert.Equal(outcome != "update", File.ReadAllText(DataDir + "/files.txt").StartsWith("1.0.9\n"));
         Assert.Equal(outcome == "update", File.ReadAllBytes(DataDir + "/changed.unity3d").SequenceEqual(Bundle("@asset new TextAsset\nnew")));
         Assert.Equal(carrier, Logged("3.0M"));
+        Assert.Equal(!served && outcome == "restart", Logged("MNP message"));
     }
 }
