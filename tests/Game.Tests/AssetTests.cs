@@ -20,7 +20,6 @@ public class AssetTests : GameTest
         "petskillicon", "peticon", "petbigicon", "plotdialogueicon", "mainfight", "maintitle", "mainmenu", "mainbag", "mainpet",
         "mainrole", "msgbox", "maincity", "playerguide", "store" };
     readonly byte[] keyWas = LuaConfig.SecretKey;
-    readonly bool bundleModeWas = LuaConfig.LuaBundleMode;
     string Web { get { return DataDir + "-web"; } }
 
     public AssetTests()
@@ -28,26 +27,17 @@ public class AssetTests : GameTest
         LuaConfig.SecretKey = Key;
         RDebug.Enable = true;
         DomainConfig.Assets_Server_IP = "assets-cdn.example";
-        ClearLoads();
-    }
-
-    /// <summary>Host.Reset stops loads midway (here or in another class); the loader's static record of them goes too.</summary>
-    static void ClearLoads()
-    {
-        ((IDictionary)typeof(AssetsLoader).GetField("_onLoadAssetsDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 
     public override void Dispose()
     {
         base.Dispose();
         LuaConfig.SecretKey = keyWas;
-        LuaConfig.LuaBundleMode = bundleModeWas;
         LuaConfig.UpdateMode = RDebug.Enable = false;
         DomainConfig.Assets_Server_IP = string.Empty;
         MNP.Choice = MNDialogResult.OK_OR_YES;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Host.LoadScene = null;
-        ClearLoads();
         try { Directory.Delete(Web, true); } catch (IOException) { }
     }
 
@@ -84,7 +74,6 @@ public class AssetTests : GameTest
         Write(DataDir + "/ui/a.unity3d", Bundle("@asset Hero GameObject\nbody: Image\n@asset icon Sprite\n32 32\n@asset note TextAsset\nhello"));
         Write(DataDir + "/ui/b.unity3d", Bundle("@asset other TextAsset\nb"));
         Write(DataDir + "/common/shared.unity3d", Bundle("@asset font TextAsset\nshared"));
-        LuaConfig.LuaBundleMode = false;
         ResourcesMgr mgr = RCoroutine.Temporary.AddComponent<ResourcesMgr>();
         bool ready = !loadManifest;
         if (loadManifest) mgr.LoadManifest(LuaTools.ManifestPath, () => ready = true);

@@ -29,6 +29,8 @@ public abstract class GameTest : IDisposable
         Application.isEditor = true;
         Application.platform = RuntimePlatform.LinuxEditor;
         LuaConfig.LuaBundleMode = false;
+        // Host.Reset stops loads midway; the loader's static record of them goes too.
+        ((System.Collections.IDictionary)typeof(AssetsLoader).GetField("_onLoadAssetsDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Application.logMessageReceived += OnLog;
     }
 

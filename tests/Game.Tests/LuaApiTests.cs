@@ -13,9 +13,6 @@ using Xunit;
 public class LuaApiTests : GameTest
 {
     // Lua read from Assets/Lua, as Main sets it in the editor.
-    readonly bool bundleMode = LuaConfig.LuaBundleMode;
-    public LuaApiTests() { LuaConfig.LuaBundleMode = false; }
-    public override void Dispose() { base.Dispose(); LuaConfig.LuaBundleMode = bundleMode; }
 
     T Put<T>(string name, T o) { Lua[name] = o; return o; }
     float Num(string expr) => (float)(double)Eval(expr);

@@ -12,7 +12,6 @@ public class PaymentTests : GameTest
 
     public PaymentTests()
     {
-        LuaConfig.LuaBundleMode = false; // Lua from Assets/Lua, as Main sets it in the editor
         // The addresses Main.InitNetConfig forms for the pay server (port 10082).
         ServerConfig.IAPCheckUrl = "http://127.0.0.1:10082" + ServerURLConfig.IAPCheckUrl;
         ServerConfig.IAPPPayUrl = "http://127.0.0.1:10082" + ServerURLConfig.IAPPPayUrl;
@@ -23,7 +22,6 @@ public class PaymentTests : GameTest
         IAPStore.Answer = PayWebView.Answer = "0";
         LuaConfig.useIAP = LuaConfig.IsLog = false;
         LuaConfig.PlayerId = 0;
-        LuaConfig.LuaBundleMode = true;
         base.Dispose();
     }
 

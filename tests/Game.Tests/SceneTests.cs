@@ -8,9 +8,6 @@ using Xunit;
 /// <summary>The 3D scene helpers on the engine's frames: navigation, the battle formation, the camera zoom, the video.</summary>
 public class SceneTests : GameTest
 {
-    // The scenes run in the editor, where Main reads Lua from Assets/Lua.
-    public SceneTests() { LuaConfig.LuaBundleMode = false; }
-
     public override void Dispose()
     {
         Screen.width = 750; Screen.height = 1334;

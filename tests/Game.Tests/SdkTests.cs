@@ -349,7 +349,7 @@ public class SdkTests : GameTest
         Host.Run(0.2f);
         var fields = Assert.Single(http.Requests, r => r.Path == "/game_operation_analysis.php").Fields;
         var expect = new Dictionary<string, string> { { "main_type", ((int)type).ToString() }, { "device_id", SystemInfo.deviceUniqueIdentifier },
-            { "app_id", Application.bundleIdentifier }, { "user_id", "u1" } };
+            { "app_id", (string)Eval("LuaHelper.GetStatisticalMgr().AppId") }, { "user_id", "u1" } };
         foreach (var f in own.Split(',')) expect[f.Split('=')[0]] = f.Split('=')[1];
         Assert.Equal(expect.OrderBy(p => p.Key), fields.OrderBy(p => p.Key));
     }

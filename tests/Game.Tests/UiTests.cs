@@ -14,7 +14,6 @@ using Xunit;
 public class UiTests : GameTest
 {
     readonly byte[] key = LuaConfig.SecretKey;
-    readonly bool bundleMode = LuaConfig.LuaBundleMode;
 
     const string BagLua = @"ui = {}
 BagPanel = {}
@@ -27,7 +26,6 @@ function BagPanel.OnDestroy() ui.destroyed = true end
     {
         LuaConfig.SecretKey = Enumerable.Range(1, 32).Select(i => (byte)(i * 37)).ToArray();
         // Lua from Assets/Lua, as Main sets it in the editor.
-        LuaConfig.LuaBundleMode = false;
     }
 
     public override void Dispose()
@@ -35,7 +33,6 @@ function BagPanel.OnDestroy() ui.destroyed = true end
         // AssetsLoader keeps its loads in flight across scenes: let them end.
         Until(() => !new[] { "bag", "sd_click", "fx" }.Any(n => AssetsLoader.IsLoading(n + ".unity3d")), 5);
         LuaConfig.SecretKey = key;
-        LuaConfig.LuaBundleMode = bundleMode;
         Screen.width = 750; Screen.height = 1334;
         base.Dispose();
     }
