@@ -70,6 +70,12 @@ namespace ServerStub
             Closed = true;
         }
 
+        /// <summary>Writes raw bytes to the client (a frame in pieces, or several frames at once).</summary>
+        public void Write(byte[] bytes)
+        {
+            lock (this) Socket.Send(bytes);
+        }
+
         internal void Send(int type, int sequence, int check, byte[] body)
         {
             var bytes = new List<byte> { (byte)type };
@@ -91,6 +97,9 @@ namespace ServerStub
 
         /// <summary>Set false to leave heartbeats (child type 999) unanswered.</summary>
         public volatile bool AnswerHeartbeats = true;
+
+        /// <summary>Set false to leave game messages other than heartbeats unanswered.</summary>
+        public volatile bool AnswerMessages = true;
 
         public int Port { get; private set; }
 
@@ -167,7 +176,7 @@ namespace ServerStub
                 if (kind == 1 && frame.Body.Length >= 13) connection.PlayerId = BitConverter.ToInt32(frame.Body, 9);
                 if (kind <= 1) connection.Send(VerifyType, 0, 0, BitConverter.GetBytes((short)(kind + 2)));
             }
-            else if (frame.Type == GameType && frame.Body.Length >= 2 && (frame.ChildType != Heartbeat || AnswerHeartbeats))
+            else if (frame.Type == GameType && frame.Body.Length >= 2 && (frame.ChildType == Heartbeat ? AnswerHeartbeats : AnswerMessages))
             {
                 connection.Send(GameType, frame.Sequence, frame.Check, frame.Body);
             }
