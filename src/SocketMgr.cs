@@ -150,9 +150,9 @@ public class SocketMgr : MonoBehaviour
     {
         ShowConnectMsg();
 
-        // Default means Connect was never called, so no ping, timeout or reconnect checks run
-        // before the first connection.
-        if (_conState == ConnectState.ServerNoRespond || _conState == ConnectState.Default)
+        // Until Connect is called no ping, timeout or reconnect checks run. The state stays Default
+        // until the first socket connects, so a first attempt that fails still gets its reconnects.
+        if (_conState == ConnectState.ServerNoRespond || !_isConnected)
         {
             return;
         }
