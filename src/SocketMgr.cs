@@ -408,13 +408,14 @@ public class SocketMgr : MonoBehaviour
                  *      param name="socketError" 当发生在基础请求特定 Windows 环境中的错误时请参阅 MSDN 中的 WinSock 规范。 WinSock 规范表示此错误只是信息，并不一定表示连接已终止。
                  */
                 int recCount = _socket.Receive(recBytes, 0, recBytes.Length, SocketFlags.None, out socketError);
-                // A count of 0 with a harmless error code keeps receiving; a real error ends the
-                // thread after the main thread has been told.
+                // A count of 0 with a harmless error code keeps receiving; 0 with Success is the
+                // server closing the link, which, like a real error, ends the thread after the main
+                // thread has been told.
                 if (recCount <= 0)
                 {
                     Debug.LogError("socket receive Error " + socketError.ToString() + " code:" + recCount);
                     //非致命错误 继续接收
-                    if (IsSocketNormal(socketError))
+                    if (socketError != SocketError.Success && IsSocketNormal(socketError))
                     {
                         continue;
                     }
