@@ -386,8 +386,10 @@ public class SocketMgr : MonoBehaviour
         while (_thread != null)
         {
             // The loop keeps polling while the socket is not connected. It exits only when the
-            // thread reference is cleared or an error breaks it.
-            if (_socket == null || !_socket.Connected)
+            // thread reference is cleared or an error breaks it. The socket is read once per pass,
+            // because Connect closes and replaces it while this thread may be reading it.
+            Socket socket = _socket;
+            if (socket == null || !socket.Connected)
             {
                 Thread.Sleep(SleepTime);
                 continue;
@@ -407,15 +409,15 @@ public class SocketMgr : MonoBehaviour
                  *      param name="SocketFlags.None" 显示调用将没有标志设置。 有关可能值的枚举。此成员使用按位运算一起检索数据。 
                  *      param name="socketError" 当发生在基础请求特定 Windows 环境中的错误时请参阅 MSDN 中的 WinSock 规范。 WinSock 规范表示此错误只是信息，并不一定表示连接已终止。
                  */
-                int recCount = _socket.Receive(recBytes, 0, recBytes.Length, SocketFlags.None, out socketError);
-                // A count of 0 with a harmless error code keeps receiving; 0 with Success is the
-                // server closing the link, which, like a real error, ends the thread after the main
-                // thread has been told.
+                int recCount = socket.Receive(recBytes, 0, recBytes.Length, SocketFlags.None, out socketError);
+                // A count of 0 with a harmless error code, or from a socket Connect has closed,
+                // keeps receiving; 0 with Success is the server closing the link, which, like a real
+                // error, ends the thread after the main thread has been told.
                 if (recCount <= 0)
                 {
                     Debug.LogError("socket receive Error " + socketError.ToString() + " code:" + recCount);
                     //非致命错误 继续接收
-                    if (socketError != SocketError.Success && IsSocketNormal(socketError))
+                    if (socket != _socket || socketError != SocketError.Success && IsSocketNormal(socketError))
                     {
                         continue;
                     }
@@ -444,6 +446,11 @@ public class SocketMgr : MonoBehaviour
             catch (Exception e)
             {
                 Debug.Log("Receive Error:" + e.Message);
+                // A socket Connect has closed is no fault of the link: wait for the new one.
+                if (socket != _socket)
+                {
+                    continue;
+                }
                 RLoom.QueueOnMainThread(() =>
                 {
                     CheckSocketState();
@@ -710,8 +717,11 @@ public class SocketMgr : MonoBehaviour
     {
         if (_socket != null)
         {
-            _socket.Close();
+            // Cleared before the close, so the receive thread sees the socket replaced when its
+            // read ends.
+            Socket socket = _socket;
             _socket = null;
+            socket.Close();
         }
     }
 
