@@ -36,7 +36,6 @@ public class AssetTests : GameTest
         LuaConfig.UpdateMode = RDebug.Enable = false;
         DomainConfig.Assets_Server_IP = string.Empty;
         MNP.Choice = MNDialogResult.OK_OR_YES;
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Host.LoadScene = null;
         try { Directory.Delete(Web, true); } catch (IOException) { }
     }

@@ -29,6 +29,7 @@ public abstract class GameTest : IDisposable
         Application.isEditor = true;
         Application.platform = RuntimePlatform.LinuxEditor;
         LuaConfig.LuaBundleMode = false;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         // Host.Reset stops loads midway; the loader's static record of them goes too.
         ((System.Collections.IDictionary)typeof(AssetsLoader).GetField("_onLoadAssetsDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Application.logMessageReceived += OnLog;

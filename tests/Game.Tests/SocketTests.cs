@@ -27,19 +27,6 @@ for _, name in ipairs({ 'VerifySuccess', 'OnReceive', 'ConnectMessage', 'ReConne
     end
 end";
 
-    public SocketTests()
-    {
-        // Lua from Assets/Lua, as the game runs in the editor.
-        LuaConfig.LuaBundleMode = false;
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-    }
-
-    public override void Dispose()
-    {
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        base.Dispose();
-    }
-
     string[] Calls()
     {
         var all = (string)Eval("table.concat(calls, '\\n')");
