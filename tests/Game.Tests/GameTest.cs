@@ -32,6 +32,8 @@ public abstract class GameTest : IDisposable
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         // Host.Reset stops loads midway; the loader's static record of them goes too.
         ((System.Collections.IDictionary)typeof(AssetsLoader).GetField("_onLoadAssetsDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        // So do the actions an earlier test's workers left for the main thread.
+        ((System.Collections.IList)typeof(RFramework.Tool.RLoom).GetField("_queue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Application.logMessageReceived += OnLog;
     }
 
