@@ -111,23 +111,13 @@ namespace ServerStub
         /// <summary>Listens on 127.0.0.1:port (0 picks a free port, see Port).</summary>
         public void Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
-            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
-            var listener = _listener;
-            new Thread(() =>
+            _listener = HttpServerStub.Listen(port, client =>
             {
-                try
-                {
-                    while (true)
-                    {
-                        var connection = new GameConnection(listener.AcceptSocket());
-                        lock (_connections) _connections.Add(connection);
-                        new Thread(() => Serve(connection)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (Exception) { }
-            }) { IsBackground = true }.Start();
+                var connection = new GameConnection(client.Client);
+                lock (_connections) _connections.Add(connection);
+                Serve(connection);
+            });
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
         }
 
         public void Stop()

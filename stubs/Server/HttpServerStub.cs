@@ -42,10 +42,15 @@ namespace ServerStub
         /// <summary>Listens on 127.0.0.1:port (0 picks a free port, see Port).</summary>
         public void Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
+            _listener = Listen(port, Serve);
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
-            var listener = _listener;
+        }
+
+        /// <summary>Listens on 127.0.0.1:port and serves each client on its own thread.</summary>
+        internal static TcpListener Listen(int port, Action<TcpClient> serve)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
             new Thread(() =>
             {
                 try
@@ -53,11 +58,12 @@ namespace ServerStub
                     while (true)
                     {
                         var client = listener.AcceptTcpClient();
-                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                        new Thread(() => serve(client)) { IsBackground = true }.Start();
                     }
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
+            return listener;
         }
 
         public void Stop()
