@@ -8,6 +8,7 @@ public class UnityEngine_CameraWrap
 		L.BeginClass(typeof(UnityEngine.Camera), typeof(UnityEngine.Behaviour));
 		L.RegFunction("__eq", op_Equality);
 		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("main", get_main, null);
 		L.EndClass();
 	}
 
@@ -21,6 +22,20 @@ public class UnityEngine_CameraWrap
 			UnityEngine.Object arg1 = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			bool o = arg0 == arg1;
 			LuaDLL.lua_pushboolean(L, o);
+			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int get_main(IntPtr L)
+	{
+		try
+		{
+			ToLua.Push(L, UnityEngine.Camera.main);
 			return 1;
 		}
 		catch (Exception e)

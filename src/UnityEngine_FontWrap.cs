@@ -5,7 +5,7 @@ public class UnityEngine_FontWrap
 {
 	public static void Register(LuaState L)
 	{
-		L.BeginClass(typeof(UnityEngine.Font), typeof(object));
+		L.BeginClass(typeof(UnityEngine.Font), typeof(UnityEngine.Object));
 		L.RegFunction("__eq", op_Equality);
 		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();

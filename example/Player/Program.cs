@@ -27,6 +27,9 @@ static class Program
         Type scene = typeof(global::Main).Assembly.GetType(args[0]);
         Action build = () =>
         {
+            // A new Unity scene holds a main camera.
+            var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+            camera.transform.position = new Vector3(0, 1, -10);
             var component = new GameObject(args[0]).AddComponent(scene);
             foreach (var f in fields)
             {

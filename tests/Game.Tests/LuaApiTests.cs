@@ -118,9 +118,9 @@ public class LuaApiTests : GameTest
         Lua.DoString("LuaApi.AddBoxCollider(hero)");
         Assert.Equal(true, Eval("LuaApi.IsClickModel(cam, hero)"));
         Assert.Equal(false, Eval("LuaApi.IsClickModel(cam, body)"));
-        Assert.Same(body.GetComponent<BoxCollider>(), ((RaycastHit)Eval("LuaApi.GetHitInfo(cam)")).collider);
+        Assert.Same(body.GetComponent<BoxCollider>(), Eval("LuaApi.GetHitInfo(cam).collider"));
         EventSystem.current.SetPointerOverGameObject(0, true);
-        Assert.Null(((RaycastHit)Eval("LuaApi.GetHitInfo(cam)")).collider);
+        Assert.Null(Eval("LuaApi.GetHitInfo(cam).collider"));
         var pillar = new GameObject("pillar").AddComponent<MeshRenderer>();
         pillar.transform.position = new Vector3(5, 0, 0);
         Put("pillar", pillar);

@@ -178,11 +178,13 @@ function BagPanel.OnDestroy() ui.destroyed = true end
     [Fact]
     public void AddClickCallsLuaWithTheButtonAndPlaysTheClickSound()
     {
-        GameObject panel = OpenBag();
-        GameObject btn = panel.transform.Find("btn").gameObject;
-        Lua["lb"] = panel.GetComponent<LuaBehaviour>();
-        Lua["btn"] = btn;
-        Lua.DoString("lb:AddClick(btn, function(go) ui.clicked = go end)");
+        Ui();
+        // The panel's Lua wires its button when it wakes, through the engine's wraps.
+        Lua.DoString("function BagPanel.Awake(go)\n local lb = go:GetComponent(LuaHelper.GetType('LuaBehaviour', 'Assembly-CSharp'))\n"
+            + " lb:AddClick(LuaApi.FindChild(go.transform, 'btn').gameObject, function(b) ui.clicked = b end)\nend\n"
+            + "PanelMgr.Instance:CreatePanel('Bag', function(go) ui.made = go end)");
+        Assert.True(Until(() => Lua["ui.start"] != null));
+        GameObject btn = ((GameObject)Lua["ui.made"]).transform.Find("btn").gameObject;
         Host.Pointer(btn, PointerEvent.Click);
         Assert.Same(btn, Lua["ui.clicked"]);
         Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<AudioSource>().Any(a => a.clip != null && a.clip.name == "sd_click" && a.isPlaying)));

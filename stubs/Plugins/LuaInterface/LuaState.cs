@@ -97,6 +97,12 @@ return MARK, wrap, newclass, setmetatable({}, { __mode = 'v' }), debug.traceback
             RegFunction("__add", l => EventObject.Op(l, EventOp.Add));
             RegFunction("__sub", l => EventObject.Op(l, EventOp.Sub));
             EndClass();
+            // ToLua's base libraries: UnityEngine.Object, the base of the engine's wrapped types.
+            BeginModule(null);
+            BeginModule("UnityEngine");
+            UnityEngine_ObjectWrap.Register(this);
+            EndModule();
+            EndModule();
         }
 
         public static LuaState Get(IntPtr L)

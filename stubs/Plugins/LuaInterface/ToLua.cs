@@ -8,7 +8,7 @@ using static LuaInterface.LuaDLL;
 namespace LuaInterface
 {
     // Numbers are Lua numbers (read back as double); Vector2/3/4 and Quaternion are tables {x,y,z,w},
-    // Color {r,g,b,a}; arrays are tables from 1; LuaByteBuffer a Lua string; other objects (enums,
+    // Color {r,g,b,a}; RaycastHit {collider,point,normal,distance}; arrays are tables from 1; LuaByteBuffer a Lua string; other objects (enums,
     // Rect, delegates, Type...) userdata. Check* throw LuaException naming the expected type.
     public static class ToLua
     {
@@ -27,6 +27,11 @@ namespace LuaInterface
                 case Quaternion q: PushFields(L, "xyzw", q.x, q.y, q.z, q.w); return;
                 case Color c: PushFields(L, "rgba", c.r, c.g, c.b, c.a); return;
                 case char ch: lua_pushnumber(L, ch); return;
+                case RaycastHit h:
+                    lua_createtable(L, 0, 4);
+                    foreach (var (k, v) in new (string, object)[] { ("collider", h.collider), ("point", h.point), ("normal", h.normal), ("distance", h.distance) })
+                    { lua_pushstring(L, k); Push(L, v); lua_rawset(L, -3); }
+                    return;
                 case UnityEngine.Object u when u == null: lua_pushnil(L); return;
                 case Array a:
                     lua_createtable(L, a.Length, 0);

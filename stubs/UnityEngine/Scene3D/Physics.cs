@@ -29,6 +29,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
@@ -50,10 +51,15 @@ namespace UnityEngine
                 var dir = t.InverseTransformPoint(ray.origin + ray.direction) - o;
                 var b = c.local;
                 if (b.Contains(o) || !b.IntersectRay(new Ray(o, dir), out float ld)) continue;
-                var p = t.TransformPoint(o + dir.normalized * ld);
+                var lp = o + dir.normalized * ld;
+                var p = t.TransformPoint(lp);
                 float d = Vector3.Distance(ray.origin, p);
                 if (d > maxDistance || (got && d >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { point = p, distance = d, collider = c };
+                // The face hit: the axis on which the point lies farthest out, relative to the box's extents.
+                int ax = 0; var n = Vector3.zero;
+                for (int i = 1; i < 3; i++) if (b.extents[i] - Mathf.Abs(lp[i] - b.center[i]) < b.extents[ax] - Mathf.Abs(lp[ax] - b.center[ax])) ax = i;
+                n[ax] = lp[ax] < b.center[ax] ? -1 : 1;
+                hitInfo = new RaycastHit { point = p, normal = t.TransformDirection(n).normalized, distance = d, collider = c };
                 got = true;
             }
             return got;
