@@ -187,10 +187,6 @@ public class SdkEngineScript : MonoBehaviour
 		BuglyMgr.ConfigDefault (SDKConfig.sdkType);
 	}
 
-	/// <summary>
-	/// IsLogin is set to true before the status is checked, so it stays true even when the status
-	/// is not "success".
-	/// </summary>
 	public void onLoginSuccess (string json)
 	{
 		LoginSuccessResultData loginSuccessResult = JsonUtility.FromJson<LoginSuccessResultData> (json);
@@ -203,7 +199,7 @@ public class SdkEngineScript : MonoBehaviour
 		string username = loginSuccessResult.username;
 		string token = loginSuccessResult.token;
 
-		SDKConfig.IsLogin = true;
+		SDKConfig.IsLogin = status == "success";
 		quicksdk.UserInfo userInfo = new quicksdk.UserInfo ();
 		string token1 = loginSuccessResult.token;
 		userInfo.token = token1;

@@ -183,6 +183,20 @@ public class SdkTests : GameTest
     }
 
     [Fact]
+    public void SdkEngineScriptSignInSetsIsLoginFromTheAnswer()
+    {
+        Kept.AddComponent<SdkEngineScript>();
+        Application.platform = RuntimePlatform.Android;
+        Lua.DoString("s = LuaHelper.GetHaiWaiManager() s.OnLogin = function(c, m) login = c .. '|' .. tostring(SDKConfig.IsLogin) end s:sdkLogin()");
+        Assert.True(Until(() => Eval("login") != null));
+        Assert.Equal("0|false", Eval("login"));
+        UnityPlayerActivity.SignIn("uu1", "bob", "tok");
+        Lua.DoString("login = nil s:sdkLogin()");
+        Assert.True(Until(() => Eval("login") != null));
+        Assert.Equal("1|true", Eval("login"));
+    }
+
+    [Fact]
     public void SdkEngineScriptDoesNothingOffAndroid()
     {
         Kept.AddComponent<SdkEngineScript>();
