@@ -24,8 +24,8 @@ namespace ServerStub
         readonly List<HttpRequestRecord> _log = new List<HttpRequestRecord>();
         TcpListener _listener;
 
-        /// <summary>The check server's rule for IAP receipts; a test may set another.</summary>
-        public Func<string, bool> ReceiptValid = r => r != "" && !r.StartsWith("bad");
+        /// <summary>The check server's rule for IAP receipts: every one FAILs unless a test sets another.</summary>
+        public Func<string, bool> ReceiptValid = r => false;
 
         public int Port { get; private set; }
 

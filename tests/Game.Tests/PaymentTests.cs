@@ -62,6 +62,7 @@ public class PaymentTests : GameTest
     public void IAPReceiptIsCheckedAndOnSuccessRemoved()
     {
         var http = Http();
+        http.ReceiptValid = r => true;
         StartIAP();
         IAPStore.Answer = "1000000123 MIIT+ab/c=";
         Lua.DoString("IAPMgr.Instance:Pay('gold_6')");
@@ -83,7 +84,6 @@ public class PaymentTests : GameTest
         var http = Http();
         string url = ServerConfig.IAPCheckUrl;
         if (requestFails) ServerConfig.IAPCheckUrl = "http://127.0.0.1:10082/missing";
-        else http.ReceiptValid = r => false;
         StartIAP();
         IAPStore.Answer = "1000000124 r124";
         Lua.DoString("IAPMgr.Instance:Pay('gold_6')");
@@ -106,6 +106,7 @@ public class PaymentTests : GameTest
     public void InitChecksTheOrdersSavedByAnEarlierRunOnlyWithIAP(bool useIAP)
     {
         var http = Http();
+        http.ReceiptValid = r => true;
         Directory.CreateDirectory(DataDir);
         File.WriteAllText(OrderFile, "{\"orderList\":[{\"orderId\":\"77\",\"receipt\":\"r77\",\"playerId\":\"42\"}]}");
         StartIAP(useIAP);
