@@ -37,7 +37,8 @@ static class Program
         };
         Host.LoadScene = index => build();
         build();
-        Host.RunUntil(() => Host.QuitRequested, seconds);
+        // The time is up: quit as Unity does, every object destroyed, so the game's threads end.
+        if (!Host.RunUntil(() => Host.QuitRequested, seconds)) Application.Quit();
         return 0;
     }
 }

@@ -213,6 +213,16 @@ end";
     }
 
     [Fact]
+    public void QuitDestroysSocketMgrWhichClosesTheLinkAndEndsItsThread()
+    {
+        var link = Verified();
+        var thread = (Thread)typeof(SocketMgr).GetField("_thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SocketMgr.Instance);
+        Application.Quit();
+        Assert.True(SocketMgr.Instance == null);
+        Assert.True(Until(() => link.Closed && !thread.IsAlive, 2));
+    }
+
+    [Fact]
     public void SendBeforeTheLinkIsVerifiedSendsNothingAndWarns()
     {
         Connect(GameServer.Port);

@@ -23,9 +23,11 @@ namespace UnityEngine
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static int sceneToLoad = -1;
         static bool inEnd;
+        internal static bool inFrame, quitting;
 
         public static void Frame(float dt = 1f / 30f)
         {
+            inFrame = true;
             Time.frameCount++;
             Time.unscaledDeltaTime = dt; Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale; Time.time += Time.deltaTime;
@@ -56,6 +58,16 @@ namespace UnityEngine
                 SceneManagement.SceneManager.active = i;
                 LoadScene?.Invoke(i);
             }
+            inFrame = false;
+            if (quitting) Quit();
+        }
+
+        // Unity's quit: OnApplicationQuit on every object, then every object destroyed.
+        internal static void Quit()
+        {
+            quitting = false;
+            foreach (var b in Live()) if (b.live) Call(b, "OnApplicationQuit");
+            foreach (var g in objects.ToArray()) if (g.transform.p == null) DestroyNow(g);
         }
 
         static void Gui(EventType t)
@@ -89,7 +101,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
             Time.Reset(); Input.Reset(); PlayerPrefs.cache = null; Resources.cache.Clear(); Application.OpenedURLs.Clear();
             SceneManagement.SceneManager.active = 0; sceneToLoad = -1;
-            QuitRequested = false;
+            QuitRequested = quitting = inFrame = false;
         }
 
         static Behaviour[] Live() => behaviours.ToArray();

@@ -33,7 +33,8 @@ namespace UnityEngine
         {
             if (Host.QuitRequested) return;
             Host.QuitRequested = true;
-            foreach (var b in Host.behaviours.ToArray()) if (b.live) Host.Call(b, "OnApplicationQuit");
+            // As Unity does, the frame is ended first.
+            if (Host.inFrame) Host.quitting = true; else Host.Quit();
         }
 
         static string data, persistent, cache;
