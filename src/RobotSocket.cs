@@ -59,7 +59,8 @@ public class RobotSocket
         }
 
         // The blocking connect and handshake run off the main thread; on failure OnConnect is
-        // still raised, so a listener cannot tell success from failure by that event alone.
+        // still raised (on the main thread, as on success), so a listener cannot tell success from
+        // failure by that event alone.
         RLoom.RunAsync(() =>
         {
             try
@@ -76,7 +77,7 @@ public class RobotSocket
             catch (Exception e)
             {
                 Debug.LogWarning(e.Message);
-                ConnectEvent();
+                RLoom.QueueOnMainThread(() => { ConnectEvent(); });
             }
         });
     }

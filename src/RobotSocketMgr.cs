@@ -32,10 +32,8 @@ public class RobotSocketMgr : MonoBehaviour
 
         RobotSocket socket = new RobotSocket(playerId);
         _robotSocketDict.Add(playerId, socket);
-        socket.Connect(host, port);
-        // Set after Connect starts, so a connect that fails at once may run before the callback is
-        // attached.
         socket.OnConnect = OnConnect;
+        socket.Connect(host, port);
     }
 
     public void Send(int playerId, short childType, string msg)

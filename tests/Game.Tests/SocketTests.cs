@@ -184,14 +184,20 @@ end";
         Assert.Equal(new[] { "VerifySuccess", "Disconnect", "ReConnect", "VerifySuccess" }, Calls());
     }
 
-    [Fact]
-    public void WithNoServerItGivesUpAfterTheAllowedReconnects()
+    // A loopback port where nothing listens.
+    static int FreePort()
     {
         var free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
         int port = ((IPEndPoint)free.LocalEndpoint).Port;
         free.Stop();
-        Connect(port);
+        return port;
+    }
+
+    [Fact]
+    public void WithNoServerItGivesUpAfterTheAllowedReconnects()
+    {
+        Connect(FreePort());
         Assert.True(Until(() => Count("ServerDisconnect") == 1, 15));
         Wait(1.5f);
         Assert.Equal(new[] { "ReConnect", "ReConnect", "ReConnect", "ServerDisconnect" }, Calls());
@@ -252,5 +258,23 @@ end");
         Assert.Equal(2, GameServer.Connections.Length);
         Assert.Equal(2, (double)Eval("#connected"));
         Assert.All(GameServer.Connections, c => Assert.Equal(new[] { "from " + c.PlayerId }, c.Frames.Where(f => f.Type == 4 && f.ChildType == 10).Select(f => f.Text)));
+    }
+
+    [Fact]
+    public void RobotsWhoseConnectFailsTellLuaOnTheMainThread()
+    {
+        RCoroutine.Temporary.AddComponent<RobotSocketMgr>();
+        Lua.DoString("port = " + FreePort() + @"
+failed = {}
+local mgr = RobotSocketMgr.Instance
+for _, id in ipairs({ 1001, 1002, 1003 }) do
+    mgr.OnConnect = function() table.insert(failed, id) end
+    mgr:Connect('127.0.0.1', port, id)
+end");
+        Thread.Sleep(500);
+        Assert.Equal(0, (double)Eval("#failed"));
+        Assert.True(Until(() => (double)Eval("#failed") == 3, 2));
+        Lua.DoString("table.sort(failed)");
+        Assert.Equal("1001 1002 1003", Eval("table.concat(failed, ' ')"));
     }
 }
