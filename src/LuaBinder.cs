@@ -45,6 +45,7 @@ public static class LuaBinder
         ChatMgrWrap.Register(L);
         ChannelMessageWrap.Register(L);
         GameMgrWrap.Register(L);
+        LoadingAssetsWrap.Register(L);
         UIDepthWrap.Register(L);
         QuickMgrWrap.Register(L);
         ServerConfigWrap.Register(L);

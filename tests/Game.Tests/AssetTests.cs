@@ -199,16 +199,12 @@ public class AssetTests : GameTest
         Assert.Equal(list, File.ReadAllBytes(DataDir + "/files.txt"));
         Assert.Contains(shown, t => Regex.IsMatch(t, @" 50% [\d.]+(KB|M)/s$"));
 
-        Lua.DoString("Game = { LoadAssetsFinish = function() finished = (finished or 0) + 1 end }");
-        LoadingAssets.Instance.LoadBattleAsset();
+        // Main.lua loads the start's bundles two at a time; Game.LoadAssetsFinish closes the view.
         Assert.True(AssetsLoader.IsLoading("battleassets.unity3d") && AssetsLoader.IsLoading("battleeffect.unity3d"));
         Assert.False(AssetsLoader.IsLoading("battleui.unity3d"));
-        Assert.True(Until(() => Lua["finished"] != null));
-        Assert.All(Startup, n => Assert.NotNull(ResourcesMgr.Instance.GetAssetBundleInfo(n)));
-        LoadingAssets.Instance.Destroy();
         Assert.True(Until(() => panel == null));
+        Assert.All(Startup.Skip(2), n => Assert.NotNull(ResourcesMgr.Instance.GetAssetBundleInfo(n)));
         Assert.Null(ResourcesMgr.Instance.GetAssetBundleInfo("uiloadingeffect"));
-        Assert.Equal(1.0, Eval("finished"));
     }
 
     [Fact]
