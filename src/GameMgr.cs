@@ -56,9 +56,15 @@ public class GameMgr : MonoBehaviour
         return index < version.Length && int.TryParse(version[index].Trim(), out value) ? value : 0;
     }
 
+    /// <summary>
+    /// Loads the manifest again, so the bundles the update brought load by name, then starts Lua.
+    /// </summary>
     public void UpdateAssetsFinish()
     {
-        LuaMgr.Instance.InitStart();
+        ResourcesMgr.Instance.LoadManifest(LuaTools.ManifestPath, () =>
+        {
+            LuaMgr.Instance.InitStart();
+        });
     }
 
     /// <summary>

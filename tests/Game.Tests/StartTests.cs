@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The two starts, Main and Robot, made and run as the host program makes them.</summary>
@@ -39,6 +41,33 @@ public class StartTests : GameTest
         Assert.Contains(http.Requests, r => r.Path == "/Android/files.txt");
         Assert.Contains(http.Requests, r => r.Path.EndsWith(".php") && r.Fields["main_type"] == ((int)DM_MainType.ActiveDevice).ToString());
         Assert.Contains(BuglyAgent.Kept, k => k.StartsWith("InitWithAppId"));
+    }
+
+    [Fact]
+    public void MainAsPlayerGoesThroughTheLoadingStagesAndLuaLoadsABundleTheUpdateAdded()
+    {
+        string web = Path.Combine(DataDir, "web", "Android") + "/";
+        Directory.CreateDirectory(web);
+        File.WriteAllText(web + "Android_m2", File.ReadAllText(Application.streamingAssetsPath + "/Android/Android") + "added.unity3d:\n");
+        File.WriteAllText(web + "added_a1.unity3d", "@asset added TextAsset\n");
+        File.WriteAllText(web + "files.txt", "1.0.1\nAndroid|m2|600\nadded.unity3d|a1|20\n");
+        Http(Path.Combine(DataDir, "web"));
+        Application.isEditor = false;
+        Application.platform = RuntimePlatform.Android;
+        Scene<Main>(m => { m.Extranet = true; m.RunType = Main.RunState.DEBUG_LOCAL; });
+        var shown = new HashSet<string>();
+        Transform panel = null;
+        Assert.True(Until(() =>
+        {
+            if ((object)panel == null && PanelMgr.Instance != null) panel = PanelMgr.Instance.Parent.Find("Alert/LoadingPanel(Clone)");
+            if (panel != null) shown.Add(panel.Find("msg").GetComponent<Text>().text + " " + panel.Find("progress").GetComponent<Text>().text);
+            return (object)panel != null && panel == null;
+        }, 20));
+        for (int i = 0; i < 5; i++) Assert.Contains(shown, t => t.StartsWith(Language.GetContent(i).Split('{')[0]));
+        Assert.Contains(Language.GetContent(4) + " 100%", shown);
+        Lua.DoString("ResourcesMgr.Instance:LoadAssetBundle('Added', function() added = ResourcesMgr.Instance:Load('added', 'added') ~= nil end)");
+        Assert.True(Until(() => Lua["added"] != null));
+        Assert.Equal(true, Lua["added"]);
     }
 
     [Fact]
