@@ -8,6 +8,7 @@ using RFramework;
 using RFramework.Tool;
 using System.Collections.Generic;
 using RFramework.Net;
+using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Manages one TCP connection to the game server. A background thread receives bytes, and all
@@ -328,7 +329,23 @@ public class SocketMgr : MonoBehaviour
         // Connect call is moved off the main thread.
         TimerMgr.Instance.Add(1, () =>
         {
-            IPAddress[] address = Dns.GetHostAddresses(host);
+            IPAddress[] address = null;
+            try
+            {
+                address = Dns.GetHostAddresses(host);
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning(e.Message);
+            }
+
+            // A failed lookup counts as a failed attempt, as a failed connect does.
+            if (address == null || address.Length == 0)
+            {
+                _reconnectCount++;
+                CheckSocketState();
+                return;
+            }
 
             // The socket family follows the first resolved address, so IPv6-only networks get an
             // IPv6 socket.
@@ -432,7 +449,8 @@ public class SocketMgr : MonoBehaviour
 
                 byte[] receiveBytes = new byte[recCount];
                 Array.Copy(recBytes, receiveBytes, recCount);
-                // buffer is appended on this thread and read on the main thread without a lock.
+                // buffer is appended on this thread and read on the main thread; each takes the
+                // buffer's lock.
                 buffer.WriteByte(receiveBytes);
 
                 RLoom.QueueOnMainThread(() =>
@@ -907,6 +925,7 @@ public class ByteBuffer
     /// 读取前端的消息数据
     /// </summary>
     /// <returns></returns>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public byte[] ReadByte()
     {
         try
@@ -951,6 +970,7 @@ public class ByteBuffer
     /// 写入数据
     /// </summary>
     /// <param name="data"></param>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void WriteByte(byte[] data)
     {
         // The buffer is copied on every write, so the cost grows with the amount of unread data.

@@ -23,7 +23,7 @@ for _, name in ipairs({ 'VerifySuccess', 'OnReceive', 'ConnectMessage', 'ReConne
         local line = name
         for i = 1, select('#', ...) do line = line .. ' ' .. tostring(select(i, ...)) end
         table.insert(calls, line)
-        if name == 'ReConnect' then SocketMgr.Instance:Connect('127.0.0.1', port) end
+        if name == 'ReConnect' then SocketMgr.Instance:Connect(host, port) end
     end
 end";
 
@@ -52,12 +52,12 @@ end";
     }
 
     // SocketMgr on the kept object as LuaStart makes it; Lua starts the link.
-    SocketMgr Connect(int port)
+    SocketMgr Connect(int port, string host = "127.0.0.1")
     {
-        Lua.DoString("port = " + port + Client);
+        Lua.DoString("port = " + port + " host = '" + host + "'" + Client);
         var mgr = RCoroutine.Temporary.AddComponent<SocketMgr>();
         LuaConfig.PlayerId = 4321;
-        Lua.DoString("SocketMgr.Instance:Connect('127.0.0.1', port)");
+        Lua.DoString("SocketMgr.Instance:Connect(host, port)");
         return mgr;
     }
 
@@ -115,6 +115,22 @@ end";
         link.Write(new[] { (byte)'\r' });
         Assert.True(Until(() => Count("OnReceive") == 3, 3));
         Assert.Equal(new[] { "OnReceive 20 {\"first\":true}", "OnReceive 21 second", "OnReceive 22 third" }, Calls().Skip(1));
+    }
+
+    [Fact]
+    public void FramesTheReceiveThreadWritesWhileTheMainThreadReadsAreAllKept()
+    {
+        var buffer = new ByteBuffer();
+        byte[] frame = Frame(23, "abc");
+        const int count = 20000;
+        new Thread(() => { for (int i = 0; i < count; i++) buffer.WriteByte(frame); }).Start();
+        int read = 0;
+        var clock = Stopwatch.StartNew();
+        while (read < count && clock.Elapsed.TotalSeconds < 10)
+        {
+            if (buffer.Length >= frame.Length && buffer.ReadByte().Length == 5) read++;
+        }
+        Assert.Equal(count, read);
     }
 
     [Fact]
@@ -194,10 +210,12 @@ end";
         return port;
     }
 
-    [Fact]
-    public void WithNoServerItGivesUpAfterTheAllowedReconnects()
+    [Theory]
+    [InlineData("127.0.0.1")]
+    [InlineData("nohost.invalid")]  // the lookup fails
+    public void WithNoServerItGivesUpAfterTheAllowedReconnects(string host)
     {
-        Connect(FreePort());
+        Connect(FreePort(), host);
         Assert.True(Until(() => Count("ServerDisconnect") == 1, 15));
         Wait(1.5f);
         Assert.Equal(new[] { "ReConnect", "ReConnect", "ReConnect", "ServerDisconnect" }, Calls());
