@@ -220,8 +220,8 @@ public class SoundMgr : MonoBehaviour
         if (audioSource == null)
         {
             audioSource = target.AddComponent<AudioSource>();
-            audioSource.loop = true;
         }
+        audioSource.loop = true;
         audioSource.volume = volume * _curEffectSdValue;
         audioSource.clip = clip;
         if (delay != 0)

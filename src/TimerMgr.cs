@@ -52,7 +52,11 @@ public class TimerMgr : RMonoSingleton<TimerMgr>
                 {
                     timer.lua_func.Call();
                 }
-                Remove(key);
+                // The callback may have added a new timer under the same key; that one stays.
+                if (_timerDict.ContainsKey(key) && _timerDict[key] == timer)
+                {
+                    Remove(key);
+                }
             }
         }
 
@@ -105,7 +109,7 @@ public class TimerMgr : RMonoSingleton<TimerMgr>
             {
                 timer.lua_func.Call(timer.time);
             }
-            if (timer.time <= 0)
+            if (timer.time <= 0 && _countdownDict.ContainsKey(key) && _countdownDict[key] == timer)
             {
                 RemoveCountdown(key);
             }

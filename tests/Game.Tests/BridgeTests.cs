@@ -69,19 +69,22 @@ public class BridgeTests : GameTest
             local t = LuaHelper.GetTimerManager()
             t:Add('a', 0.5, function() table.insert(got, 'a1') end)
             t:Add('a', 0.5, function() table.insert(got, 'a2') end)
-            t:Add('b', 0.5, function() table.insert(got, 'b') end)");
+            t:Add('b', 0.5, function() table.insert(got, 'b') end)
+            t:Add('r', 0.3, function() table.insert(got, 'r1') t:Add('r', 0.3, function() table.insert(got, 'r2') end) end)");
         Host.Run(0.2f);
         Lua.DoString("TimerMgr.Instance:Remove('b')");
         Host.Run(1);
-        Assert.Equal("a2", Got());
+        Assert.Equal("r1,a2,r2", Got());
     }
 
     [Fact]
     public void CountdownCallsAtOnceThenEachSecondToZeroUntilRemoved()
     {
-        Lua.DoString(@"c, d = {}, {}
+        Lua.DoString(@"c, d, e = {}, {}, {}
             TimerMgr.Instance:AddCountdown('c', 3, function(n) table.insert(c, n) end)
-            TimerMgr.Instance:AddCountdown('d', 3, function(n) table.insert(d, n) end)");
+            TimerMgr.Instance:AddCountdown('d', 3, function(n) table.insert(d, n) end)
+            TimerMgr.Instance:AddCountdown('e', 1, function(n) table.insert(e, n)
+                if #e == 2 then TimerMgr.Instance:AddCountdown('e', 1, function(m) table.insert(e, 'again' .. m) end) end end)");
         Assert.Equal("3", Got("c"));
         Host.Run(0.5f);
         Assert.Equal("3", Got("c"));
@@ -93,6 +96,7 @@ public class BridgeTests : GameTest
         Host.Run(3);
         Assert.Equal("3,2,1,0", Got("c"));
         Assert.Equal("3,2", Got("d"));
+        Assert.Equal("1,0,again1,again0", Got("e"));
     }
 
     // ---- sound ----
@@ -116,7 +120,7 @@ public class BridgeTests : GameTest
     public void SoundPlaysMusicEffectsAndLoopsFromItsBundle()
     {
         SoundData();
-        var npc = new GameObject("npc");
+        var npc = new GameObject("npc", typeof(AudioSource));  // a model with its own, non-looping source
         Lua["npc"] = npc;
         Lua.DoString(@"snd = LuaHelper.GetSoundManager()
             snd.MusicSoundValue = 0.5
