@@ -355,8 +355,8 @@ public class LuaApi {
     {
         RaycastHit hit = new RaycastHit();
 
-        // Reads touch 0, which throws when there is no touch, so this only works on touch input.
-        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+        // Touch 0 when there is one, else the mouse (-1), decides whether the pointer is over the UI.
+        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
         {
             return hit;
         }

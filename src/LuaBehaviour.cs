@@ -49,12 +49,16 @@ public class LuaBehaviour : MonoBehaviour
 
     public void ClearClick()
     {
-        // Disposes the Lua references but leaves the onClick delegates on the listeners in place.
+        // Disposes the Lua references and takes the onClick delegates off the listeners still alive.
         foreach (var de in buttons)
         {
             if (de.Value != null)
             {
                 de.Value.Dispose();
+            }
+            if (de.Key != null)
+            {
+                EventTriggerListener.Get(de.Key).onClick = null;
             }
         }
         buttons.Clear();

@@ -92,7 +92,7 @@ public class UIEffect {
 		while (curIndex < _count && _img != null) {
 			_img.sprite = sprites [curIndex];
 			_img.SetNativeSize ();
-			_img.transform.localScale *= _scale;
+			_img.transform.localScale = Vector3.one * _scale;
 			_img.raycastTarget = false;
 			curIndex++;
 			yield return new WaitForSeconds (_interval);

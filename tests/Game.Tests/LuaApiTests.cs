@@ -121,6 +121,10 @@ public class LuaApiTests : GameTest
         Assert.Same(body.GetComponent<BoxCollider>(), Eval("LuaApi.GetHitInfo(cam).collider"));
         EventSystem.current.SetPointerOverGameObject(0, true);
         Assert.Null(Eval("LuaApi.GetHitInfo(cam).collider"));
+        Input.touches = new Touch[0];  // the mouse alone
+        Assert.Same(body.GetComponent<BoxCollider>(), Eval("LuaApi.GetHitInfo(cam).collider"));
+        EventSystem.current.SetPointerOverGameObject(-1, true);
+        Assert.Null(Eval("LuaApi.GetHitInfo(cam).collider"));
         var pillar = new GameObject("pillar").AddComponent<MeshRenderer>();
         pillar.transform.position = new Vector3(5, 0, 0);
         Put("pillar", pillar);

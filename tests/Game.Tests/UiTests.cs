@@ -450,10 +450,10 @@ function BagPanel.OnDestroy() ui.destroyed = true end
     }
 
     [Fact]
-    public void UIFontDirtyRefreshesTheTextsOfARebuiltFont()
+    public void UIFontDirtyRefreshesTheTextsOfEachFontRebuiltInTheFrame()
     {
-        Font rebuilt = new Font("a"), other = new Font("b");
-        var texts = new[] { rebuilt, other }.Select(f =>
+        Font rebuilt = new Font("a"), also = new Font("b"), other = new Font("c");
+        var texts = new[] { rebuilt, also, other }.Select(f =>
         {
             var t = Node("t", null, typeof(Text), typeof(Rebuilds)).GetComponent<Text>();
             t.font = f; t.text = "hi";
@@ -461,11 +461,11 @@ function BagPanel.OnDestroy() ui.destroyed = true end
         }).ToArray();
         new GameObject("fonts").AddComponent<UIFontDirty>();
         Host.Frame();
-        texts[0].Count = texts[1].Count = 0;
+        texts[0].Count = texts[1].Count = texts[2].Count = 0;
         rebuilt.RequestCharactersInTexture("xyz");
+        also.RequestCharactersInTexture("xyz");
         Host.Frame();
-        Assert.Equal(1, texts[0].Count);
-        Assert.Equal(0, texts[1].Count);
+        Assert.Equal(new[] { 1, 1, 0 }, texts.Select(t => t.Count));
     }
 
     [Theory]
@@ -525,6 +525,7 @@ function BagPanel.OnDestroy() ui.destroyed = true end
     {
         Ui();
         Lua.DoString("ui.fx = LuaApi.CreateUIEffect('fx', {x = 10, y = 20}, PanelLayer.Top" + (isUnload ? ")" : ", false)"));
+        ((UIEffect)Eval("ui.fx")).SetScale(2);  // no wrap reaches SetScale from Lua
         Transform layer = PanelMgr.Instance.Parent.Find("Top");
         Assert.True(Until(() => layer.childCount > 0));
         var image = layer.GetChild(0).GetComponent<Image>();
@@ -533,11 +534,11 @@ function BagPanel.OnDestroy() ui.destroyed = true end
         var shown = new List<string>();
         for (int i = 0; i < 30 && image != null; i++)
         {
-            shown.Add(image.sprite.name + ":" + image.rectTransform.sizeDelta.x);
+            shown.Add(image.sprite.name + ":" + image.rectTransform.sizeDelta.x + ":" + image.transform.localScale.x);
             Host.Frame();
         }
         Assert.True(image == null);
-        Assert.Equal(new[] { "fx_0:32", "fx_1:64", "fx_2:16" }, shown);
+        Assert.Equal(new[] { "fx_0:32:2", "fx_1:64:2", "fx_2:16:2" }, shown);
         Assert.Equal(isUnload, ResourcesMgr.Instance.GetAssetBundleInfo("fx") == null);
     }
 }
