@@ -48,6 +48,7 @@ public class NavAgent : MonoBehaviour {
 	/// </summary>
 	public void Search(Transform point,bool isTrue){
         isDef = isTrue;
+        isNpc = false;
 		_agent.enabled=true;
 		_target = point;
 		_count=0;
@@ -83,6 +84,8 @@ public class NavAgent : MonoBehaviour {
     public void SearchPos(Vector3 point)
 	{
 		_agent.enabled=true;
+		// No target: the agent keeps its heading when it arrives.
+		_target=null;
 		// Starting at 1 skips the approach stage, so a single Stop() finishes.
 		_count=1;
 		_agent.SetDestination (point);

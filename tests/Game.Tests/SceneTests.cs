@@ -70,14 +70,16 @@ public class SceneTests : GameTest
     [Fact]
     public void NavAgentSearchPosFinishesAtOneStopAtTheSpeedSetAgentGives()
     {
-        var agent = Walker(Stand);
+        var agent = Walker(new Vector3(6, 0, 30));
         Lua["to"] = new Vector3(0, 0, 6);
-        Lua.DoString("agent:SetAgent(1, 0.3, 3) agent:SearchPos(to)");
+        // An earlier search for the point is dropped; its target must not turn the agent at the end.
+        Lua.DoString("agent:Search(point, false) agent:StopSearch() agent:SetAgent(1, 0.3, 3) agent:SearchPos(to)");
         Host.Run(1);
         Assert.InRange(agent.transform.position.z, 2.9f, 3.1f);
         Assert.True(Until(() => Events == 1));
         Assert.Equal("finish", Eval("events[1]"));
         Assert.InRange(agent.transform.position.z, 5.99f, 6.01f);
+        Assert.InRange(Vector3.Angle(agent.transform.forward, Vector3.forward), 0f, 1f);
     }
 
     [Fact]
