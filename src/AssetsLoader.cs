@@ -41,6 +41,7 @@ public class AssetsLoader
         if (download.error != null)
         {
             RDebug.LogError("load fail:" + url);
+            download.Dispose();
             yield break;
         }
         AssetBundle assetObj = download.assetBundle;
@@ -113,7 +114,12 @@ public class AssetsLoader
             WWW download = new WWW(url);
             yield return download;
 
-            AssetBundleCreateRequest request = AssetBundle.LoadFromMemoryAsync(Decrypte(download.bytes));
+            // A failed download loads nothing; finish still runs, and the bundle stays unregistered.
+            if (download.error != null)
+            {
+                RDebug.LogError("load fail:" + url);
+            }
+            AssetBundleCreateRequest request = download.error != null ? null : AssetBundle.LoadFromMemoryAsync(Decrypte(download.bytes));
             yield return request;
             if (request != null && request.assetBundle != null)
             {

@@ -40,9 +40,12 @@ public class GalleryMgr : MonoBehaviour
 
     public void SaveImage(string path, System.Action<bool> finish)
     {
-        // A new Java object every call; a second save before the first answer replaces the
+        // The Java object is made once; a second save before the first answer replaces the
         // callback.
-        InitGallery();
+        if (galleryJo == null)
+        {
+            InitGallery();
+        }
         OnFinish = finish;
         galleryJo.Call("saveImageToGallery", path);
     }

@@ -320,6 +320,7 @@ public class LoadingAssets : MonoBehaviour
                 }
                 else
                 {
+                    www.Dispose();
                     if (GameMgr.Instance.IsForceUpdate())
                     {
                         GameMgr.Instance.NeedRestartGame();

@@ -326,9 +326,8 @@ public class QuickMgr : QuickSDKListener
             + userInfo.errMsg);
         SDKConfig.IsLogin = true;
         ShowToolbar();
-        SDKConfig.UserJsonInfo = JsonUtility.ToJson(userInfo);
-        // Set after the JSON is made, so the channel id is not in the string that is sent on.
         userInfo.channleId = (GetChannelType()).ToString();
+        SDKConfig.UserJsonInfo = JsonUtility.ToJson(userInfo);
         OnLoginResult(LoginState.Success, SDKConfig.UserJsonInfo);
     }
 
