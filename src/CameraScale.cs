@@ -44,7 +44,7 @@ public class CameraScale : MonoBehaviour {
 				if (RInput.Scale != 0) {
 					float newTargetValue = targetValue - RInput.Scale * 20;
 					// During a pinch the target may go up to 10 degrees past either limit (for
-					// example 45 down to 35). Line 156 pulls it back into 45..90 once every finger
+					// example 45 down to 35). The clamp below pulls it back into 45..90 once every finger
 					// has lifted.
 					newTargetValue = Mathf.Clamp (newTargetValue, minValue - 10f, maxValue + 10f);
 					targetValue = newTargetValue;
