@@ -90,11 +90,11 @@ public class Main : MonoBehaviour
     {
         if (!Extranet)
         {
-            DomainConfig.ServerIp = "192.168.3.41";
+            DomainConfig.ServerIp = DomainConfig.LocalIp;
             InitNetConfig();
             yield break;
         }
-        string host = "203.0.113.10";
+        string host = DomainConfig.ServerDomain;
         WWW www = new WWW("http://119.29.29.29/d?dn=" + host);
         yield return www;
         if (www.error == null)
@@ -145,7 +145,7 @@ public class Main : MonoBehaviour
     void InitNetConfig()
     {
         string format = "http://{0}:{1}";
-        string url = string.Format(format, DomainConfig.ServerIp, 10081);
+        string url = string.Format(format, DomainConfig.ServerIp, DomainConfig.Port);
         ServerConfig.LoginUrl = url + ServerURLConfig.LoginUrl;
         ServerConfig.RegistUrl = url + ServerURLConfig.RegistUrl;
         ServerConfig.CreateUrl = url + ServerURLConfig.CreateUrl;
@@ -160,7 +160,7 @@ public class Main : MonoBehaviour
         ServerConfig.ChatUrl = url + ServerURLConfig.ChatUrl;
         ServerConfig.HaiWaiLoginUrl = url + ServerURLConfig.HaiWaiLoginUrl;
 
-        string url2 = string.Format(format, DomainConfig.ServerIp, 10082);
+        string url2 = string.Format(format, DomainConfig.ServerIp, DomainConfig.PayPort);
         ServerConfig.IAPCheckUrl = url2 + ServerURLConfig.IAPCheckUrl;
         ServerConfig.IAPPPayUrl = url2 + ServerURLConfig.IAPPPayUrl;
     }

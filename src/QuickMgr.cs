@@ -11,7 +11,7 @@ public static class SDKConfig
     /// </summary>
     public static bool IsLogin = false;
 
-    public static int sdkType = 1;
+    public static int sdkType = (int)SDKType.Official;
 }
 
 /// <summary>

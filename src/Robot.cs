@@ -33,11 +33,11 @@ public class Robot : MonoBehaviour
     {
         if (!Extranet)
         {
-            DomainConfig.ServerIp = "192.168.3.41";
+            DomainConfig.ServerIp = DomainConfig.LocalIp;
             InitNetConfig();
             yield break;
         }
-        string host = "203.0.113.10";
+        string host = DomainConfig.ServerDomain;
         WWW www = new WWW("http://119.29.29.29/d?dn=" + host);
         yield return www;
         if (www.error == null)
@@ -88,7 +88,7 @@ public class Robot : MonoBehaviour
     void InitNetConfig()
     {
         string format = "http://{0}:{1}";
-        string url = string.Format(format, DomainConfig.ServerIp, 10081);
+        string url = string.Format(format, DomainConfig.ServerIp, DomainConfig.Port);
         ServerConfig.LoginUrl = url + ServerURLConfig.LoginUrl;
         ServerConfig.RegistUrl = url + ServerURLConfig.RegistUrl;
         ServerConfig.CreateUrl = url + ServerURLConfig.CreateUrl;
@@ -101,7 +101,7 @@ public class Robot : MonoBehaviour
         ServerConfig.GameSelectServerUrl = url + ServerURLConfig.GameSelectServerUrl;
         ServerConfig.QuickSDKLoginUrl = url + ServerURLConfig.QuickSDKLoginUrl;
 
-        string url2 = string.Format(format, DomainConfig.ServerIp, 10082);
+        string url2 = string.Format(format, DomainConfig.ServerIp, DomainConfig.PayPort);
         ServerConfig.IAPCheckUrl = url2 + ServerURLConfig.IAPCheckUrl;
         ServerConfig.IAPPPayUrl = url2 + ServerURLConfig.IAPPPayUrl;
     }

@@ -526,20 +526,20 @@ public class SocketMgr : MonoBehaviour
         {
             // Handshake replies: child type 2 asks for the key and child type 3 means verified.
             // Their order drives the state from VerifyMsg to Connect.
-            case 2:
+            case (int)SendMsgType.VerifyMsgType:
                 int childType = BitConverter.ToInt16(bytes, 0);
-                if (childType == 2)
+                if (childType == (int)Packet_Child_Enum.Accept_CheckResponse)
                 {
                     SendCheckKey();
                 }
-                else if (childType == 3)
+                else if (childType == (int)Packet_Child_Enum.Accept_Check_Success)
                 {
                     _reconnectCount = 0;
                     SetConnectState(ConnectState.Connect);
                     LuaTools.CallMethod("SocketClient", "VerifySuccess");
                 }
                 break;
-            case 3:
+            case (int)SendMsgType.PingMsgType:
                 break;
             default:     //游戏消息                
                 int ptype = BitConverter.ToInt16(bytes, 0);

@@ -65,7 +65,7 @@ public class StatisticalMgr : RSingleton<StatisticalMgr>
     /// <param name="playerName"></param>
     public void SendStatisticalData(string url, DM_MainType mainType, string param, string userId, string username, string playerId, string serverId, string playerName)
     {
-        if (SDKConfig.sdkType != 4)
+        if (SDKConfig.sdkType != (int)SDKType.HaiWaiSDK)
         {
             return;
         }
