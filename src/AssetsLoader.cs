@@ -47,7 +47,6 @@ public class AssetsLoader
         AssetBundle assetObj = download.assetBundle;
         if (assetObj != null)
         {
-            AssetBundleInfo info = new AssetBundleInfo(assetObj);
             finish(assetObj);
             assetObj.Unload(false);
         }

@@ -66,8 +66,7 @@ public class LoadingAssets : MonoBehaviour
     {
         if (loadIndex == 1) return;
         curProgress += Time.deltaTime * 4;
-        int index = loadIndex;
-        int endProgress = progressData[index + 1];
+        int endProgress = progressData[loadIndex + 1];
         if (curProgress > endProgress)
         {
             curProgress = endProgress;
@@ -145,9 +144,8 @@ public class LoadingAssets : MonoBehaviour
         }
 
         int tempProgress = progress;
-        int index = loadIndex;
-        int partProgress = progressData[index + 1] - progressData[index];
-        progress = Mathf.FloorToInt((progress / 100.00f) * partProgress) + progressData[index];
+        int partProgress = progressData[loadIndex + 1] - progressData[loadIndex];
+        progress = Mathf.FloorToInt((progress / 100.00f) * partProgress) + progressData[loadIndex];
         curProgress = progress;
         string spdStr = speed == 0 ? string.Empty : GetSizeStr(speed) + "/s";
         ShowProgress(string.Format(Language.GetContent(loadIndex), tempProgress, spdStr), progress);
@@ -209,9 +207,8 @@ public class LoadingAssets : MonoBehaviour
 
     private void SetProgress(int progress)
     {
-        int index = loadIndex;
-        int partProgress = progressData[index + 1] - progressData[index];
-        progress = Mathf.FloorToInt((progress / 100.00f) * partProgress) + progressData[index];
+        int partProgress = progressData[loadIndex + 1] - progressData[loadIndex];
+        progress = Mathf.FloorToInt((progress / 100.00f) * partProgress) + progressData[loadIndex];
         if (progress > curProgress)
         {
             curProgress = progress;
@@ -419,9 +416,8 @@ public class LoadingAssets : MonoBehaviour
             bool canUpdate = !File.Exists(localfile) || !f.Contains(".unity3d");
             if (!canUpdate)
             {
-                string curMd5 = md5;
                 string oldMd5 = localFileDict.ContainsKey(f) ? localFileDict[f] : string.Empty;
-                canUpdate = !curMd5.Equals(oldMd5);
+                canUpdate = !md5.Equals(oldMd5);
             }
             if (canUpdate)
             {

@@ -249,8 +249,7 @@ public class QuickMgr : QuickSDKListener
     /// <returns></returns>
     public string GetUserId()
     {
-        var userId = quicksdk.QuickSDK.getInstance().userId();
-        return userId;
+        return quicksdk.QuickSDK.getInstance().userId();
     }
 
     /// <summary>
@@ -259,8 +258,7 @@ public class QuickMgr : QuickSDKListener
     /// <returns></returns>
     public int GetChannelType()
     {
-        int sdkType = quicksdk.QuickSDK.getInstance().channelType();
-        return sdkType;
+        return quicksdk.QuickSDK.getInstance().channelType();
     }
 
     /// <summary>
@@ -279,14 +277,12 @@ public class QuickMgr : QuickSDKListener
     /// <returns></returns>
     public bool IsFuctionSupport(int type)
     {
-        bool result = quicksdk.QuickSDK.getInstance().isFunctionSupported((FuncType) type);
-        return result;
+        return quicksdk.QuickSDK.getInstance().isFunctionSupported((FuncType) type);
     }
     
     public string GetConfigValue(string key)
     {
-        string value = quicksdk.QuickSDK.getInstance().getConfigValue(key);
-        return value;
+        return quicksdk.QuickSDK.getInstance().getConfigValue(key);
     }
 
     /// <summary>

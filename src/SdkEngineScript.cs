@@ -201,8 +201,7 @@ public class SdkEngineScript : MonoBehaviour
 
 		SDKConfig.IsLogin = status == "success";
 		quicksdk.UserInfo userInfo = new quicksdk.UserInfo ();
-		string token1 = loginSuccessResult.token;
-		userInfo.token = token1;
+		userInfo.token = loginSuccessResult.token;
 		userInfo.uid = loginSuccessResult.uuid;
 		userInfo.userName = loginSuccessResult.username;
 		// The serialized token, uid and userName are what OnLogin receives as its string argument

@@ -93,7 +93,7 @@ public class TalkingDataMgr : MonoBehaviour
 	{
 		var eventData = new System.Collections.Generic.Dictionary<string, object>();
 		// The event carries a single key, eventName, whose value is eventDetail.
-		eventData.Add(eventName, (object)eventDetail);
+		eventData.Add(eventName, eventDetail);
 		TalkingDataGA.OnEvent(actionId, eventData);
 	}
 }
