@@ -28,26 +28,25 @@ public class Gradient : BaseMeshEffect
 		if (vertexList.Count == 0) {
 			return;
 		}
-		// Despite the names, topY ends as the smallest y and bottomY as the largest. The lowest
-		// vertex gets bottomColor and the highest gets topColor.
-		var topY = vertexList[0].position.y; // 上部顶点Y坐标
-		var bottomY = vertexList[0].position.y; // 底部顶点Y坐标
+		// The lowest vertex gets bottomColor and the highest gets topColor.
+		var minY = vertexList[0].position.y; // 最低顶点Y坐标
+		var maxY = vertexList[0].position.y; // 最高顶点Y坐标
 		for (var i = start; i < end; ++i) 
 		{
 			var v = vertexList[i];
 			var y = v.position.y;
 
-			if (y > bottomY)
-				bottomY = y;
-			else if (y < topY)
-				topY = y;
+			if (y > maxY)
+				maxY = y;
+			else if (y < minY)
+				minY = y;
 		}
 
-		var uiElementHeight = bottomY - topY;
+		var uiElementHeight = maxY - minY;
 		for (var i = start; i < end; ++i) 
 		{
 			var v = vertexList[i];
-			v.color = Color32.Lerp(bottomColor, topColor, (v.position.y - topY) / uiElementHeight);
+			v.color = Color32.Lerp(bottomColor, topColor, (v.position.y - minY) / uiElementHeight);
 			vertexList[i] = v;
 		}
 	}

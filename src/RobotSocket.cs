@@ -95,9 +95,9 @@ public class RobotSocket
 
             try
             {
-                byte[] buffer = new byte[MaxByteCount];
+                byte[] recBytes = new byte[MaxByteCount];
                 SocketError error;
-                int count = _socket.Receive(buffer, 0, buffer.Length, SocketFlags.None, out error);
+                int count = _socket.Receive(recBytes, 0, recBytes.Length, SocketFlags.None, out error);
                 // Zero bytes means the peer closed; the thread exits and nothing reconnects.
                 if (count <= 0)
                 {
@@ -106,8 +106,8 @@ public class RobotSocket
                 }
 
                 byte[] byteData = new byte[count];
-                Array.Copy(buffer, byteData, count);
-                this.buffer.WriteByte(byteData);
+                Array.Copy(recBytes, byteData, count);
+                buffer.WriteByte(byteData);
 
                 // Parsing runs on the main thread, so handlers and OnConnect fire there, one parse
                 // queued per chunk read.

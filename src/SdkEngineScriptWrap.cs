@@ -156,21 +156,21 @@ public class SdkEngineScriptWrap
 		int result;
 		try
 		{
-			// Seven slots in this order: the instance, productID, productName, productDesc,
-			// orderInfo, money, extraInfo. Every one is checked, so none may be left out.
+			// Seven slots in this order: the instance, productId, productName, productCount,
+			// productPrice, userLevel, extraInfo. Every one is checked, so none may be left out.
 			ToLua.CheckArgsCount(L, 7);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string productID = ToLua.CheckString(L, 2);
+			string productId = ToLua.CheckString(L, 2);
 			string productName = ToLua.CheckString(L, 3);
-			string productDesc = ToLua.CheckString(L, 4);
-			string orderInfo = ToLua.CheckString(L, 5);
-			// money arrives as a Lua number and is cast to int, which truncates toward zero: 9.99
+			string productCount = ToLua.CheckString(L, 4);
+			string productPrice = ToLua.CheckString(L, 5);
+			// userLevel arrives as a Lua number and is cast to int, which truncates toward zero: 9.99
 			// becomes 9 and -0.5 becomes 0.
-			int money = (int)LuaDLL.luaL_checknumber(L, 6);
+			int userLevel = (int)LuaDLL.luaL_checknumber(L, 6);
 			// extraInfo must be ExtraInfo userdata. A Lua table describing the same fields fails
 			// this check.
 			ExtraInfo extraInfo = (ExtraInfo)ToLua.CheckObject(L, 7, typeof(ExtraInfo));
-			sdkEngineScript.sdkPay(productID, productName, productDesc, orderInfo, money, extraInfo);
+			sdkEngineScript.sdkPay(productId, productName, productCount, productPrice, userLevel, extraInfo);
 			result = 0;
 		}
 		catch (Exception e)
@@ -224,15 +224,15 @@ public class SdkEngineScriptWrap
 		int result;
 		try
 		{
-			// Five slots in this order: the instance, userId, nickname, leve, sex.
+			// Five slots in this order: the instance, serverName, nickName, roleName, isNewRole.
 			ToLua.CheckArgsCount(L, 5);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string userId = ToLua.CheckString(L, 2);
-			string nickname = ToLua.CheckString(L, 3);
-			string leve = ToLua.CheckString(L, 4);
-			// sex must be a real Lua boolean; a number such as 0 or 1 is rejected.
-			bool sex = LuaDLL.luaL_checkboolean(L, 5);
-			sdkEngineScript.sdkUpdateUserInfo(userId, nickname, leve, sex);
+			string serverName = ToLua.CheckString(L, 2);
+			string nickName = ToLua.CheckString(L, 3);
+			string roleName = ToLua.CheckString(L, 4);
+			// isNewRole must be a real Lua boolean; a number such as 0 or 1 is rejected.
+			bool isNewRole = LuaDLL.luaL_checkboolean(L, 5);
+			sdkEngineScript.sdkUpdateUserInfo(serverName, nickName, roleName, isNewRole);
 			result = 0;
 		}
 		catch (Exception e)
@@ -252,8 +252,8 @@ public class SdkEngineScriptWrap
 			// and pay result entries below.
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameobjname = ToLua.CheckString(L, 2);
-			sdkEngineScript.onInitSuccess(gameobjname);
+			string message = ToLua.CheckString(L, 2);
+			sdkEngineScript.onInitSuccess(message);
 			result = 0;
 		}
 		catch (Exception e)
@@ -271,8 +271,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onLoginSuccess(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onLoginSuccess(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -290,8 +290,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onLogoutSuccess(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onLogoutSuccess(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -309,8 +309,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onPaySuccess(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onPaySuccess(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -328,8 +328,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onPayComplete(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onPayComplete(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -347,8 +347,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onPayFail(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onPayFail(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -366,8 +366,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onPayCancel(gameserverinfo);
+			string json = ToLua.CheckString(L, 2);
+			sdkEngineScript.onPayCancel(json);
 			result = 0;
 		}
 		catch (Exception e)
@@ -404,8 +404,8 @@ public class SdkEngineScriptWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
-			string gameserverinfo = ToLua.CheckString(L, 2);
-			sdkEngineScript.onLogout(gameserverinfo);
+			string errorMsg = ToLua.CheckString(L, 2);
+			sdkEngineScript.onLogout(errorMsg);
 			result = 0;
 		}
 		catch (Exception e)
@@ -427,9 +427,9 @@ public class SdkEngineScriptWrap
 			SdkEngineScript sdkEngineScript = (SdkEngineScript)ToLua.CheckObject(L, 1, typeof(SdkEngineScript));
 			// This must be C# Hashtable userdata. A plain Lua table is not converted and fails the
 			// check.
-			Hashtable param = (Hashtable)ToLua.CheckObject(L, 2, typeof(Hashtable));
-			string param2 = ToLua.CheckString(L, 3);
-			string hashValue = sdkEngineScript.GetHashValue(param, param2);
+			Hashtable hash = (Hashtable)ToLua.CheckObject(L, 2, typeof(Hashtable));
+			string key = ToLua.CheckString(L, 3);
+			string hashValue = sdkEngineScript.GetHashValue(hash, key);
 			LuaDLL.lua_pushstring(L, hashValue);
 			result = 1;
 		}

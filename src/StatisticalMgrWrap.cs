@@ -54,15 +54,15 @@ public class StatisticalMgrWrap
 		{
 			int num = LuaDLL.lua_gettop(L);
 			// The overload is chosen by argument count, with self in slot 1. Four slots carry
-			// version, type and channel; nine carry version, type and six player fields. Any other
+			// url, type and param; nine add the five user and player fields. Any other
 			// count, or a type mismatch, raises a Lua error.
 			if (num == 4 && TypeChecker.CheckTypes(L, 1, typeof(StatisticalMgr), typeof(string), typeof(DM_MainType), typeof(string)))
 			{
 				StatisticalMgr statisticalMgr = (StatisticalMgr)ToLua.ToObject(L, 1);
-				string version = ToLua.ToString(L, 2);
-				DM_MainType type = (DM_MainType)((int)ToLua.ToObject(L, 3));
-				string channel = ToLua.ToString(L, 4);
-				statisticalMgr.SendStatisticalData(version, type, channel);
+				string url = ToLua.ToString(L, 2);
+				DM_MainType type = (DM_MainType)ToLua.ToObject(L, 3);
+				string param = ToLua.ToString(L, 4);
+				statisticalMgr.SendStatisticalData(url, type, param);
 				result = 0;
 			}
 			else
@@ -70,15 +70,15 @@ public class StatisticalMgrWrap
 				if (num == 9 && TypeChecker.CheckTypes(L, 1, typeof(StatisticalMgr), typeof(string), typeof(DM_MainType), typeof(string), typeof(string), typeof(string), typeof(string), typeof(string), typeof(string)))
 				{
 					StatisticalMgr statisticalMgr2 = (StatisticalMgr)ToLua.ToObject(L, 1);
-					string version2 = ToLua.ToString(L, 2);
-					DM_MainType type2 = (DM_MainType)((int)ToLua.ToObject(L, 3));
-					string uid = ToLua.ToString(L, 4);
-					string qid = ToLua.ToString(L, 5);
-					string server = ToLua.ToString(L, 6);
-					string level = ToLua.ToString(L, 7);
-					string vipLevel = ToLua.ToString(L, 8);
-					string userName = ToLua.ToString(L, 9);
-					statisticalMgr2.SendStatisticalData(version2, type2, uid, qid, server, level, vipLevel, userName);
+					string url2 = ToLua.ToString(L, 2);
+					DM_MainType type2 = (DM_MainType)ToLua.ToObject(L, 3);
+					string param2 = ToLua.ToString(L, 4);
+					string userId = ToLua.ToString(L, 5);
+					string username = ToLua.ToString(L, 6);
+					string playerId = ToLua.ToString(L, 7);
+					string serverId = ToLua.ToString(L, 8);
+					string playerName = ToLua.ToString(L, 9);
+					statisticalMgr2.SendStatisticalData(url2, type2, param2, userId, username, playerId, serverId, playerName);
 					result = 0;
 				}
 				else

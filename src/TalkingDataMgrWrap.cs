@@ -62,11 +62,11 @@ public class TalkingDataMgrWrap
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
 			string orderId = ToLua.CheckString(L, 2);
 			string iapId = ToLua.CheckString(L, 3);
-			double num = LuaDLL.luaL_checknumber(L, 4);
+			double currencyAmount = LuaDLL.luaL_checknumber(L, 4);
 			string currencyType = ToLua.CheckString(L, 5);
 			double virtualCoin = LuaDLL.luaL_checknumber(L, 6);
 			string paymentType = ToLua.CheckString(L, 7);
-			talkingDataMgr.OnChargeRequest(orderId, iapId, num, currencyType, virtualCoin, paymentType);
+			talkingDataMgr.OnChargeRequest(orderId, iapId, currencyAmount, currencyType, virtualCoin, paymentType);
 			result = 0;
 		}
 		catch (Exception e)
@@ -105,9 +105,9 @@ public class TalkingDataMgrWrap
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
 			// Lua numbers are truncated toward zero, so 3.7 becomes 3 and -3.7 becomes -3. The
 			// other integer arguments in this class behave the same way.
-			int level = (int)LuaDLL.luaL_checknumber(L, 2);
-			int point = (int)LuaDLL.luaL_checknumber(L, 3);
-			talkingDataMgr.OnRecieveItem(level, point);
+			int itemId = (int)LuaDLL.luaL_checknumber(L, 2);
+			int channel = (int)LuaDLL.luaL_checknumber(L, 3);
+			talkingDataMgr.OnRecieveItem(itemId, channel);
 			result = 0;
 		}
 		catch (Exception e)
@@ -125,9 +125,9 @@ public class TalkingDataMgrWrap
 		{
 			ToLua.CheckArgsCount(L, 3);
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
-			int player = (int)LuaDLL.luaL_checknumber(L, 2);
-			int pointid = (int)LuaDLL.luaL_checknumber(L, 3);
-			talkingDataMgr.OnBeginBattle(player, pointid);
+			int dungeonId = (int)LuaDLL.luaL_checknumber(L, 2);
+			int battleType = (int)LuaDLL.luaL_checknumber(L, 3);
+			talkingDataMgr.OnBeginBattle(dungeonId, battleType);
 			result = 0;
 		}
 		catch (Exception e)
@@ -145,12 +145,12 @@ public class TalkingDataMgrWrap
 		{
 			ToLua.CheckArgsCount(L, 4);
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
-			int player = (int)LuaDLL.luaL_checknumber(L, 2);
-			int pointid = (int)LuaDLL.luaL_checknumber(L, 3);
+			int dungeonId = (int)LuaDLL.luaL_checknumber(L, 2);
+			int battleType = (int)LuaDLL.luaL_checknumber(L, 3);
 			// The argument must be a real Lua boolean. A nil or a number raises an error rather
 			// than counting as false.
 			bool success = LuaDLL.luaL_checkboolean(L, 4);
-			talkingDataMgr.OnEndBattle(player, pointid, success);
+			talkingDataMgr.OnEndBattle(dungeonId, battleType, success);
 			result = 0;
 		}
 		catch (Exception e)
@@ -170,9 +170,9 @@ public class TalkingDataMgrWrap
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
 			string item = ToLua.CheckString(L, 2);
 			// Both counts after the item name are truncated to int, so 2.5 becomes 2.
-			int num = (int)LuaDLL.luaL_checknumber(L, 3);
-			int num2 = (int)LuaDLL.luaL_checknumber(L, 4);
-			talkingDataMgr.OnPurchase(item, num, num2);
+			int costType = (int)LuaDLL.luaL_checknumber(L, 3);
+			int cost = (int)LuaDLL.luaL_checknumber(L, 4);
+			talkingDataMgr.OnPurchase(item, costType, cost);
 			result = 0;
 		}
 		catch (Exception e)
@@ -191,8 +191,8 @@ public class TalkingDataMgrWrap
 			ToLua.CheckArgsCount(L, 3);
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
 			string item = ToLua.CheckString(L, 2);
-			int num = (int)LuaDLL.luaL_checknumber(L, 3);
-			talkingDataMgr.OnUse(item, num);
+			int count = (int)LuaDLL.luaL_checknumber(L, 3);
+			talkingDataMgr.OnUse(item, count);
 			result = 0;
 		}
 		catch (Exception e)
@@ -210,10 +210,10 @@ public class TalkingDataMgrWrap
 		{
 			ToLua.CheckArgsCount(L, 4);
 			TalkingDataMgr talkingDataMgr = (TalkingDataMgr)ToLua.CheckObject(L, 1, typeof(TalkingDataMgr));
-			string mainProcess = ToLua.CheckString(L, 2);
-			string eventId = ToLua.CheckString(L, 3);
-			string subProcess = ToLua.CheckString(L, 4);
-			talkingDataMgr.OnEvent(mainProcess, eventId, subProcess);
+			string actionId = ToLua.CheckString(L, 2);
+			string eventName = ToLua.CheckString(L, 3);
+			string eventDetail = ToLua.CheckString(L, 4);
+			talkingDataMgr.OnEvent(actionId, eventName, eventDetail);
 			result = 0;
 		}
 		catch (Exception e)
